@@ -10,6 +10,12 @@ namespace caltevia.Common.Utility.Dev.Helper
         private bool _tryQuitOnDispose;
         private bool _disposedValue;
 
+        public OfficeAppInstanceWrapper(T instance)
+        {
+            Instance = instance;
+            _isCOM = Marshal.IsComObject(instance);
+        }
+
         public T Instance { get { if (_disposedValue) throw new ObjectDisposedException("The underlying Type has been disposed and should not be used anymore."); return _instance; } private set { _instance = value; } }
 
         public bool TryQuitOnDispose { get => _tryQuitOnDispose; set => _tryQuitOnDispose = value; }

@@ -8,20 +8,20 @@ namespace caltevia.Common.Utility.Dev.Helper
     public static class RelativePathHelper
     {
         /// <summary>
-        /// fromPath is treated as a file: its directory is the base. Matching uses StartsWith, so
-        /// "C:\ab" counts as inside "C:\a".
+        /// fromPath is treated as a file: its directory is the base. The base counts only where the
+        /// target goes on with a separator after it, so "C:\ab" is not inside "C:\a".
         /// </summary>
         public static string GetRelativePath(string fromPath, string toPath)
         {
             StringBuilder relativePath = new StringBuilder();
             string basePath = Path.GetDirectoryName(fromPath);
 
-            while (!toPath.StartsWith(basePath) && !string.IsNullOrWhiteSpace(basePath))
+            while (!toPath.StartsWith(basePath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar) && !string.IsNullOrWhiteSpace(basePath))
             {
                 // go up one directory
                 basePath = Directory.GetParent(basePath).FullName;
-                // Each step up appends "../" plus the platform separator, e.g. "..//" on Windows.
-                relativePath.Append(@"../" + Path.DirectorySeparatorChar);
+                // Each step up appends ".." plus the platform separator.
+                relativePath.Append(".." + Path.DirectorySeparatorChar);
             }
             // Skips the base plus one separator unless the base already ends in one: base "C:\a",
             // target "C:\a\b.txt" gives startPos 5 and "b.txt".
