@@ -35,6 +35,9 @@ namespace caltevia.Common.Utility.Dev.Tests
             Assert.Equal(p("c/d.txt"), RelativePathHelper.GetRelativePath(p("/a/b/f.txt"), p("/a/b/c/d.txt")));
             Assert.Equal(p("../c/d.txt"), RelativePathHelper.GetRelativePath(p("/a/b/f.txt"), p("/a/c/d.txt")));
             Assert.Equal(p("../ab/g.txt"), RelativePathHelper.GetRelativePath(p("/r/a/f.txt"), p("/r/ab/g.txt")));
+            // No base in common: a bare file name, or a target that no ancestor of the base holds.
+            Assert.Equal(p("c/d.txt"), RelativePathHelper.GetRelativePath("f.txt", p("c/d.txt")));
+            Assert.Equal(p("c/d.txt"), RelativePathHelper.GetRelativePath(p("/a/f.txt"), p("c/d.txt")));
         }
 
         [Fact]
@@ -56,6 +59,8 @@ namespace caltevia.Common.Utility.Dev.Tests
             wrapper.Dispose();
             Assert.Throws<ObjectDisposedException>(() => wrapper.Instance);
             wrapper.Dispose();
+
+            new OfficeAppInstanceWrapper<object>(new object()).Dispose();
         }
     }
 }

@@ -58,7 +58,8 @@ namespace caltevia.Common.Utility.Dev.Helper
                         }
                     }
                     // Release the whole thing onto the floor.
-                    Marshal.FinalReleaseComObject(Instance);
+                    if (_isCOM)
+                        Marshal.FinalReleaseComObject(Instance);
 
                     Instance = null;
                     // Forces collection so leftover runtime callable wrappers are finalised and

@@ -16,13 +16,16 @@ namespace caltevia.Common.Utility.Dev.Helper
             StringBuilder relativePath = new StringBuilder();
             string basePath = Path.GetDirectoryName(fromPath);
 
-            while (!toPath.StartsWith(basePath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar) && !string.IsNullOrWhiteSpace(basePath))
+            while (!string.IsNullOrWhiteSpace(basePath) && !toPath.StartsWith(basePath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar))
             {
-                // go up one directory
-                basePath = Directory.GetParent(basePath).FullName;
+                // go up one directory; above the root there is none
+                basePath = Directory.GetParent(basePath)?.FullName;
                 // Each step up appends ".." plus the platform separator.
                 relativePath.Append(".." + Path.DirectorySeparatorChar);
             }
+            // No base in common (fromPath is a bare file name, or no ancestor holds the target).
+            if (string.IsNullOrWhiteSpace(basePath))
+                return toPath;
             // Skips the base plus one separator unless the base already ends in one: base "C:\a",
             // target "C:\a\b.txt" gives startPos 5 and "b.txt".
             int startPos = (basePath.Length + ((basePath[basePath.Length - 1] != Path.DirectorySeparatorChar && basePath[basePath.Length - 1] != Path.AltDirectorySeparatorChar) ? 1 : 0));
